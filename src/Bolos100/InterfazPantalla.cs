@@ -261,7 +261,7 @@ public class InterfazPantalla : MonoBehaviour {
 						if(arbitroControl.turnoActual > s || i < arbitroControl.turnoGeneral[arbitroControl.numeroJugador])
 						{
 							if((arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && s == 0)
-								|| (arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] == 10 && s == 1)
+								|| (arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] == 10 && s == 1)
 								|| (arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 2] == 10 && s == 2))
 							{
 								GUI.Label(new Rect(tsaX, 110, 20, 20), "X", estiloPuntuaciones);

@@ -126,7 +126,7 @@ public class ArbitroControl : MonoBehaviour {
 				puntuacionGlobal[numeroJugador] += bolosDerribados;
 			}
 		}
-		if(turnoGeneral[numeroJugador] >= 2 && turnoGeneral[numeroJugador] < 10)
+		if(turnoGeneral[numeroJugador] >= 2 && turnoGeneral[numeroJugador] < 10 && turnoActual < 2)
 		{
 			if(puntuacionBolos[numeroJugador,  turnoGeneral[numeroJugador]-1, 0] == 10) // Duplicar puntuacion del strike anterior 
 			{
@@ -145,10 +145,6 @@ public class ArbitroControl : MonoBehaviour {
 			{
 				puntuacionGlobal[numeroJugador] += bolosDerribados;
 			}
-			else if(puntuacionBolos[numeroJugador,  turnoGeneral[numeroJugador]-1, 0] + puntuacionBolos[numeroJugador,  turnoGeneral[numeroJugador]-1, 1] >= 10 && puntuacionBolos[numeroJugador,  turnoGeneral[numeroJugador]-2, 0] == 10) //Triplicar puntuacion del spare ante anterior 
-			{
-				puntuacionGlobal[numeroJugador] += (bolosDerribados*2);
-			}
 		}
 		
 		if(bolosDerribados == 10) //Cambios de jugador y de turno por strike
@@ -161,6 +157,7 @@ public class ArbitroControl : MonoBehaviour {
 
 			if(turnoGeneral[numeroJugador] != 9)
 			{	
+				turnoActual = 0;
 				if(!dosJugadoresActivo || (dosJugadoresActivo && numeroJugador == 1))
 				{
 					numeroJugador = 0;
@@ -185,8 +182,9 @@ public class ArbitroControl : MonoBehaviour {
 				{
 					turnoActual++;
 				}
-				else if(turnoActual > 2)
+				else
 				{
+					turnoActual = 0;
 					if(!dosJugadoresActivo || (dosJugadoresActivo && numeroJugador == 1)) //Si estamos en la ultima ronda y hay segunda jugador gameOver
 					{
 						GameOver();
