@@ -295,11 +295,11 @@ public class InterfazPantalla : MonoBehaviour {
 
 			if(PlayerPrefs.GetInt("IdiomaEscogido") == 0)
 			{
-				GUI.DrawTexture (new Rect(0, 0, 400, 640), fondoEnEs);
+				GUI.DrawTexture (new Rect(0, 0, originalWidth, originalHeight), fondoEnEs);
 			}
 			else if(PlayerPrefs.GetInt("IdiomaEscogido") == 1)
 			{
-				GUI.DrawTexture (new Rect(0, 0, 400, 640), fondoEnEn);
+				GUI.DrawTexture (new Rect(0, 0, originalWidth, originalHeight), fondoEnEn);
 			}
 
 			//Textos de las puntuaciones finales

@@ -27,7 +27,7 @@ public class MenuNick : MonoBehaviour {
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 
 		//Fondo de pantalla
-		GUI.DrawTexture (new Rect(0, 0, 400, 640), fondoPrincipal);
+		GUI.DrawTexture (new Rect(0, 0, originalWidth, originalHeight), fondoPrincipal);
 
 		nickJugador = GUI.TextField(new Rect(91, 320, 210, 40), nickJugador, 25, estiloPuntos);
 

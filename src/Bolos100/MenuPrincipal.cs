@@ -42,12 +42,12 @@ public class MenuPrincipal : MonoBehaviour {
 		if(PlayerPrefs.GetInt("IdiomaEscogido") == 0)
 		{
 			//En Español
-			GUI.DrawTexture (new Rect(0, 0, 400, 640), fondoEnEs);
+			GUI.DrawTexture (new Rect(0, 0, originalWidth, originalHeight), fondoEnEs);
 		}
 		else if(PlayerPrefs.GetInt("IdiomaEscogido") == 1)
 		{
 			//En English
-			GUI.DrawTexture (new Rect(0, 0, 400, 640), fondoEnEn);
+			GUI.DrawTexture (new Rect(0, 0, originalWidth, originalHeight), fondoEnEn);
 		}
 
 		//Botones de acceso
@@ -76,7 +76,7 @@ public class MenuPrincipal : MonoBehaviour {
 		if(tiempoCargando > 0)
 		{
 			//Fondo detiempo de carga
-			GUI.DrawTexture (new Rect(0, 0, 400, 640), fondoCargando);
+			GUI.DrawTexture (new Rect(0, 0, originalWidth, originalHeight), fondoCargando);
 			tiempoCargando = tiempoCargando + 1 * Time.deltaTime;
 		}
 
