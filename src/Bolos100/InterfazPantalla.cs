@@ -182,7 +182,7 @@ public class InterfazPantalla : MonoBehaviour {
 		}
 
 		//Dibujar los bolos derribados en pantalla del jugador actual
-		float tsaX = 29 + 2;
+		float coordenadaTiradaX = 29 + 2;
 		
 		//Bolos derribados por turno en la primera fila
 		for(int i = 0; i < 6; i++)
@@ -198,29 +198,29 @@ public class InterfazPantalla : MonoBehaviour {
 					{
 						if(arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && s == 0)
 						{
-							GUI.Label(new Rect(tsaX, 35, 20, 20), "X", estiloPuntuaciones);
+							GUI.Label(new Rect(coordenadaTiradaX, 35, 20, 20), "X", estiloPuntuaciones);
 						}
 						else if(arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && s == 1)
 						{
-							GUI.Label(new Rect(tsaX, 35, 20, 20), "" + "", estiloPuntuaciones);
+							GUI.Label(new Rect(coordenadaTiradaX, 35, 20, 20), "" + "", estiloPuntuaciones);
 						}
 						else if(arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] >= 10 && arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] < 10 && s == 1)
 						{
-							GUI.Label(new Rect(tsaX, 35, 20, 20), "/", estiloPuntuaciones);
+							GUI.Label(new Rect(coordenadaTiradaX, 35, 20, 20), "/", estiloPuntuaciones);
 						}
 						else
 						{
-							GUI.Label(new Rect(tsaX, 35, 20, 20), "" + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, s], estiloPuntuaciones);
+							GUI.Label(new Rect(coordenadaTiradaX, 35, 20, 20), "" + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, s], estiloPuntuaciones);
 						}
-						tsaX = tsaX + 18;
+						coordenadaTiradaX = coordenadaTiradaX + 18;
 					}
 				}
 			}
-			tsaX = tsaX + 27;
+			coordenadaTiradaX = coordenadaTiradaX + 27;
 		}
 
 		//Bolos derribados por turno en la segunda fila
-		tsaX = 29 + 2;
+		coordenadaTiradaX = 29 + 2;
 		for(int i = 6; i < 10; i++)
 		{
 			if(arbitroControl.turnoGeneral[arbitroControl.numeroJugador] >= i)
@@ -234,28 +234,28 @@ public class InterfazPantalla : MonoBehaviour {
 						{
 							if(arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && s == 0)
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "X", estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "X", estiloPuntuaciones);
 							}
 							else if(arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && s == 1)
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "", estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "", estiloPuntuaciones);
 							}
 							else if(arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] >= 10 && arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] < 10 && s == 1)
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "/", estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "/", estiloPuntuaciones);
 							}
 							else
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "" + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, s], estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "" + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, s], estiloPuntuaciones);
 							}
-							tsaX = tsaX + 18;
+							coordenadaTiradaX = coordenadaTiradaX + 18;
 						}
 					}
 				}
 				//Ultimo turno con tres tiros
 				else
 				{
-					tsaX = tsaX - 18;
+					coordenadaTiradaX = coordenadaTiradaX - 18;
 					for(int s = 0; s < 3; s++)
 					{
 						if(arbitroControl.turnoActual > s || i < arbitroControl.turnoGeneral[arbitroControl.numeroJugador])
@@ -264,23 +264,23 @@ public class InterfazPantalla : MonoBehaviour {
 								|| (arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] == 10 && arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] == 10 && s == 1)
 								|| (arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 2] == 10 && s == 2))
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "X", estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "X", estiloPuntuaciones);
 							}
 							else if((arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] >= 10 && arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 0] < 10 && s == 1)
 								|| (arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 2] >= 10 && arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, 1] < 10 && s == 2))
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "/", estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "/", estiloPuntuaciones);
 							}
 							else
 							{
-								GUI.Label(new Rect(tsaX, 110, 20, 20), "" + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, s], estiloPuntuaciones);
+								GUI.Label(new Rect(coordenadaTiradaX, 110, 20, 20), "" + arbitroControl.puntuacionBolos[arbitroControl.numeroJugador, i, s], estiloPuntuaciones);
 							}
-							tsaX = tsaX + 18;
+							coordenadaTiradaX = coordenadaTiradaX + 18;
 						}
 					}
 				}
 			}
-			tsaX = tsaX + 27;
+			coordenadaTiradaX = coordenadaTiradaX + 27;
 		}
 
 		//Guardar y mostrar la puntuacion del jugador actual
